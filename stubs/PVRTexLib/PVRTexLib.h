@@ -66,6 +66,7 @@ struct Image
     std::vector<float> px;
     Image(uint32_t w = 0, uint32_t h = 0, uint32_t d = 0) : w(w), h(h), d(d), px(size_t(w) * h * d * 4) {}
     float* at(uint32_t x, uint32_t y, uint32_t z = 0) { return &px[((size_t(z) * h + y) * w + x) * 4]; }
+    const float* at(uint32_t x, uint32_t y, uint32_t z = 0) const { return &px[((size_t(z) * h + y) * w + x) * 4]; }
 };
 
 constexpr uint64_t format(char c0, char c1, char c2, char c3, uint64_t w0, uint64_t w1, uint64_t w2, uint64_t w3)

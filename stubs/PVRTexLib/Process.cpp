@@ -128,7 +128,7 @@ Image remap(const Image& src, uint32_t w, uint32_t h, uint32_t d, const std::fun
             {
                 int c[3] = {int(x), int(y), int(z)};
                 if (source(c))
-                    memcpy(out.at(x, y, z), const_cast<Image&>(src).at(c[0], c[1], c[2]), 4 * sizeof(float));
+                    memcpy(out.at(x, y, z), src.at(c[0], c[1], c[2]), 4 * sizeof(float));
             }
     return out;
 }
@@ -161,7 +161,7 @@ Image resampleAxis(const Image& src, int axis, uint32_t n, int mode)
                 for (auto& tap : taps[i])
                 {
                     c[axis] = uint32_t(std::min(std::max(tap.first, 0), int(srcN) - 1));
-                    const float* from = const_cast<Image&>(src).at(c[0], c[1], c[2]);
+                    const float* from = src.at(c[0], c[1], c[2]);
                     for (int k = 0; k < 4; k++)
                         dst[k] += float(from[k] * tap.second);
                 }

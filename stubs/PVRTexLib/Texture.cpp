@@ -243,11 +243,11 @@ PVR_API bool PVRTexLib_SaveTextureToLegacyPVRFile(const Texture* t, const char* 
 
 PVR_API bool PVRTexLib_SaveSurfaceToImageFile(const Texture* t, const char* path, uint32_t mip, uint32_t member, uint32_t face, uint32_t slice)
 {
-    std::string file = path ? path : "", ext = file.substr(std::min(file.size(), file.rfind('.') + 1));
+    std::string file = path ? path : "", ext = file.substr(file.rfind('.') == std::string::npos ? file.size() : file.rfind('.') + 1);
     std::transform(ext.begin(), ext.end(), ext.begin(), ::tolower);
     const uint8_t* src = PVRTexLib_GetTextureDataConstPtr(const_cast<Texture*>(t), mip, member, face, slice);
     const HeaderV3& h = t->header.v3;
-    if (!src || file.rfind('.') == std::string::npos || !canRead(h.pixelFormat, h.channelType))
+    if (!src || !canRead(h.pixelFormat, h.channelType))
         return false;
     int w = int(levelSize(h.width, mip)), ht = int(levelSize(h.height, mip));
     std::vector<float> rgba(size_t(w) * ht * 4);
