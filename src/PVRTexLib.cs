@@ -280,10 +280,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // minX, minY and minZ must each point to writable uint storage. Native code writes
             // through them and nothing here checks for null.
-            var __arg1 = minX;
-            var __arg2 = minY;
-            var __arg3 = minZ;
-            PVRTexLib.__Internal.PVRTexLibGetTextureFormatMinDims(header, __arg1, __arg2, __arg3);
+            PVRTexLib.__Internal.PVRTexLibGetTextureFormatMinDims(header, minX, minY, minZ);
         }
 
         /// <summary>
@@ -293,10 +290,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Same out-pointer contract as the header-based min-dims query, but keyed on a raw
             // 64-bit pixel format instead of a header.
-            var __arg1 = minX;
-            var __arg2 = minY;
-            var __arg3 = minZ;
-            PVRTexLib.__Internal.PVRTexLibGetPixelFormatMinDims(ui64Format, __arg1, __arg2, __arg3);
+            PVRTexLib.__Internal.PVRTexLibGetPixelFormatMinDims(ui64Format, minX, minY, minZ);
         }
 
         /// <summary>
@@ -941,8 +935,7 @@ namespace ABStudio.FileFormats.PVR
             // rejected here instead.
             if (transcoderOptions == null)
                 throw new global::System.ArgumentNullException("transcoderOptions", "Cannot be null because it is a C++ reference (&).");
-            var __arg1 = transcoderOptions.__Instance;
-            var __ret = PVRTexLib.__Internal.PVRTexLibTranscodeTexture(texture, __arg1);
+            var __ret = PVRTexLib.__Internal.PVRTexLibTranscodeTexture(texture, transcoderOptions.__Instance);
             return __ret;
 
         }
@@ -1081,8 +1074,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // textureResult is an out slot for the handle of the diff texture. It must point to
             // writable IntPtr storage.
-            var __arg2 = textureResult;
-            var __ret = PVRTexLib.__Internal.PVRTexLibColourDiff(textureLHS, textureRHS, __arg2, multiplier, mode);
+            var __ret = PVRTexLib.__Internal.PVRTexLibColourDiff(textureLHS, textureRHS, textureResult, multiplier, mode);
             return __ret;
         }
 
@@ -1096,8 +1088,7 @@ namespace ABStudio.FileFormats.PVR
         public static unsafe bool PVRTexLibToleranceDiff(IntPtr textureLHS, IntPtr textureRHS, IntPtr* textureResult, float tolerance)
         {
             // Writes a new handle through textureResult. The slot must be valid.
-            var __arg2 = textureResult;
-            var __ret = PVRTexLib.__Internal.PVRTexLibToleranceDiff(textureLHS, textureRHS, __arg2, tolerance);
+            var __ret = PVRTexLib.__Internal.PVRTexLibToleranceDiff(textureLHS, textureRHS, textureResult, tolerance);
             return __ret;
         }
 
@@ -1109,8 +1100,7 @@ namespace ABStudio.FileFormats.PVR
         public static unsafe bool PVRTexLibBlendDiff(IntPtr textureLHS, IntPtr textureRHS, IntPtr* textureResult, float blendFactor)
         {
             // Writes a new handle through textureResult. The slot must be valid.
-            var __arg2 = textureResult;
-            var __ret = PVRTexLib.__Internal.PVRTexLibBlendDiff(textureLHS, textureRHS, __arg2, blendFactor);
+            var __ret = PVRTexLib.__Internal.PVRTexLibBlendDiff(textureLHS, textureRHS, textureResult, blendFactor);
             return __ret;
         }
 
