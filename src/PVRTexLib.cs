@@ -28,8 +28,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // When attribs is omitted, native code receives a null pointer. The returned header
             // handle must later be released with PVRTexLibDestroyTextureHeader, exactly once.
-            var __ret = PVRTexLib.__Internal.PVRTexLibCreateTextureHeader(attribs == null ? global::System.IntPtr.Zero : attribs.__Instance);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibCreateTextureHeader(attribs == null ? global::System.IntPtr.Zero : attribs.__Instance);
         }
 
         /// <summary>
@@ -44,8 +43,7 @@ namespace ABStudio.FileFormats.PVR
             var __arg2 = metaData == null ? global::System.IntPtr.Zero : metaData.__Instance;
             // The result is a new handle, independent of header's wrapper. Destroy it separately
             // with PVRTexLibDestroyTextureHeader.
-            var __ret = PVRTexLib.__Internal.PVRTexLibCreateTextureHeaderFromHeader(__arg0, metaDataCount, __arg2);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibCreateTextureHeaderFromHeader(__arg0, metaDataCount, __arg2);
         }
 
         /// <summary>
@@ -55,8 +53,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // The copy is a separate native allocation. Both the original and the copy need their
             // own PVRTexLibDestroyTextureHeader call.
-            var __ret = PVRTexLib.__Internal.PVRTexLibCopyTextureHeader(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibCopyTextureHeader(header);
         }
 
         /// <summary>
@@ -109,8 +106,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // A result of 0 means either a compressed format or an unset format. Any size
             // arithmetic that divides by or multiplies with this value must handle 0 first.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureBitsPerPixel(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureBitsPerPixel(header);
         }
 
         /// <summary>
@@ -121,8 +117,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Same zero rule as the header-based query: compressed formats yield 0.
             // Block-compressed sizes have to come from the size queries instead.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetFormatBitsPerPixel(u64PixelFormat);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetFormatBitsPerPixel(u64PixelFormat);
         }
 
         /// <summary>
@@ -130,8 +125,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static uint PVRTexLibGetTextureChannelCount(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureChannelCount(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureChannelCount(header);
         }
 
         /// <summary>
@@ -139,8 +133,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static PVRTexLibVariableType PVRTexLibGetTextureChannelType(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureChannelType(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureChannelType(header);
         }
 
         /// <summary>
@@ -148,8 +141,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static PVRTexLibColourSpace PVRTexLibGetTextureColourSpace(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureColourSpace(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureColourSpace(header);
         }
 
         /// <summary>
@@ -160,8 +152,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // mipLevel 0 is the top level. Each further level is normally the previous size
             // halved, for example 256, 128, 64.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureWidth(header, mipLevel);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureWidth(header, mipLevel);
         }
 
         /// <summary>
@@ -171,8 +162,7 @@ namespace ABStudio.FileFormats.PVR
         public static uint PVRTexLibGetTextureHeight(global::System.IntPtr header, uint mipLevel = 0)
         {
             // Same mip indexing as the width query. Level 0 is full resolution.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureHeight(header, mipLevel);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureHeight(header, mipLevel);
         }
 
         /// <summary>
@@ -183,8 +173,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Depth is 1 for ordinary 2D textures, so volume slices only appear when this exceeds
             // 1.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureDepth(header, mipLevel);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureDepth(header, mipLevel);
         }
 
         /// <summary>
@@ -194,8 +183,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // mipLevel -1 is the default passed through to native code. Here allSurfaces and
             // allFaces default to false, the opposite of PVRTexLibGetTextureDataSize.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureSize(header, mipLevel, allSurfaces, allFaces);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureSize(header, mipLevel, allSurfaces, allFaces);
         }
 
         /// <summary>
@@ -205,8 +193,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // The 64-bit result with all surfaces and faces included by default is the size of the
             // whole payload. Truncating it to uint can overflow for large arrays or cube maps.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureDataSize(header, mipLevel, allSurfaces, allFaces);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureDataSize(header, mipLevel, allSurfaces, allFaces);
         }
 
         /// <summary>
@@ -247,8 +234,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static uint PVRTexLibGetTextureVulkanFormat(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureVulkanFormat(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureVulkanFormat(header);
         }
 
         /// <summary>
@@ -259,8 +245,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // The value may be a best-match DXGI format rather than a D3D one. Callers should not
             // assume it is a D3D enumerant.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureD3DFormat(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureD3DFormat(header);
         }
 
         /// <summary>
@@ -268,8 +253,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static uint PVRTexLibGetTextureDXGIFormat(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureDXGIFormat(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureDXGIFormat(header);
         }
 
         /// <summary>
@@ -300,8 +284,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // This is a byte count of metadata as stored in the header. It can change after
             // metadata or padding is added or removed.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureMetaDataSize(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureMetaDataSize(header);
         }
 
         /// <summary>
@@ -309,8 +292,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static bool PVRTexLibGetTextureIsPreMultiplied(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureIsPreMultiplied(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureIsPreMultiplied(header);
         }
 
         /// <summary>
@@ -318,8 +300,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static bool PVRTexLibGetTextureIsFileCompressed(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureIsFileCompressed(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureIsFileCompressed(header);
         }
 
         /// <summary>
@@ -327,8 +308,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static bool PVRTexLibGetTextureIsBumpMap(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureIsBumpMap(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureIsBumpMap(header);
         }
 
         /// <summary>
@@ -336,8 +316,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static float PVRTexLibGetTextureBumpMapScale(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureBumpMapScale(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureBumpMapScale(header);
         }
 
         /// <summary>
@@ -345,8 +324,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static uint PVRTexLibGetNumTextureAtlasMembers(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetNumTextureAtlasMembers(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetNumTextureAtlasMembers(header);
         }
 
         /// <summary>
@@ -354,8 +332,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static uint PVRTexLibGetTextureNumMipMapLevels(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureNumMipMapLevels(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureNumMipMapLevels(header);
         }
 
         /// <summary>
@@ -363,8 +340,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static uint PVRTexLibGetTextureNumFaces(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureNumFaces(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureNumFaces(header);
         }
 
         /// <summary>
@@ -372,8 +348,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static uint PVRTexLibGetTextureNumArrayMembers(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureNumArrayMembers(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureNumArrayMembers(header);
         }
 
         /// <summary>
@@ -411,8 +386,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // An older-style format value comes back for headers not created as
             // PVRTextureHeaderV3. Compare formats only after confirming which style is in use.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTexturePixelFormat(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTexturePixelFormat(header);
         }
 
         /// <summary>
@@ -420,8 +394,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static bool PVRTexLibTextureHasPackedChannelData(global::System.IntPtr header)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibTextureHasPackedChannelData(header);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibTextureHasPackedChannelData(header);
         }
 
         /// <summary>
@@ -448,8 +421,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // A false return means the format was not applied, for example while the file is busy.
             // Check it rather than assuming the header changed.
-            var __ret = PVRTexLib.__Internal.PVRTexLibSetTextureD3DFormat(header, d3dFormat);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibSetTextureD3DFormat(header, d3dFormat);
         }
 
         /// <summary>
@@ -459,8 +431,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibSetTextureDXGIFormat(global::System.IntPtr header, uint dxgiFormat)
         {
             // Same failure rule as the D3D setter: false means the header is unchanged.
-            var __ret = PVRTexLib.__Internal.PVRTexLibSetTextureDXGIFormat(header, dxgiFormat);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibSetTextureDXGIFormat(header, dxgiFormat);
         }
 
         /// <summary>
@@ -472,8 +443,7 @@ namespace ABStudio.FileFormats.PVR
             // A null format object becomes a null pointer. False is returned on a busy file or
             // wrong header type.
             var __arg1 = oglFormat == null ? global::System.IntPtr.Zero : oglFormat.__Instance;
-            var __ret = PVRTexLib.__Internal.PVRTexLibSetTextureOGLFormat(header, __arg1);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibSetTextureOGLFormat(header, __arg1);
         }
 
         /// <summary>
@@ -484,8 +454,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Same contract as the OpenGL setter, for the ES variant.
             var __arg1 = oglesFormat == null ? global::System.IntPtr.Zero : oglesFormat.__Instance;
-            var __ret = PVRTexLib.__Internal.PVRTexLibSetTextureOGLESFormat(header, __arg1);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibSetTextureOGLESFormat(header, __arg1);
         }
 
         /// <summary>
@@ -495,8 +464,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibSetTextureVulkanFormat(global::System.IntPtr header, uint vulkanFormat)
         {
             // False means the Vulkan format was not applied.
-            var __ret = PVRTexLib.__Internal.PVRTexLibSetTextureVulkanFormat(header, vulkanFormat);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibSetTextureVulkanFormat(header, vulkanFormat);
         }
 
         /// <summary>
@@ -603,8 +571,7 @@ namespace ABStudio.FileFormats.PVR
             // As with the raw-create callback, the delegate must stay referenced for as long as
             // native code may call it, or it can be collected mid-use.
             var __arg4 = pfnAllocCallback == null ? global::System.IntPtr.Zero : global::System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(pfnAllocCallback);
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetMetaDataBlock(header, devFOURCC, key, __arg3, __arg4);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetMetaDataBlock(header, devFOURCC, key, __arg3, __arg4);
         }
 
         /// <summary>
@@ -613,8 +580,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibTextureHasMetaData(global::System.IntPtr header, uint devFOURCC, uint key)
         {
             // Presence check only. Use PVRTexLibGetMetaDataBlock to read the contents.
-            var __ret = PVRTexLib.__Internal.PVRTexLibTextureHasMetaData(header, devFOURCC, key);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibTextureHasMetaData(header, devFOURCC, key);
         }
 
         /// <summary>
@@ -670,8 +636,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // The data buffer is referenced, not copied. It must stay valid and unmoved for the
             // texture's lifetime, so managed arrays need pinning or unmanaged allocation.
-            var __ret = PVRTexLib.__Internal.PVRTexLibCreateTexture(header, data);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibCreateTexture(header, data);
         }
 
         /// <summary>
@@ -680,8 +645,7 @@ namespace ABStudio.FileFormats.PVR
         public static global::System.IntPtr PVRTexLibCopyTexture(global::System.IntPtr texture)
         {
             // The copy is independent and needs its own PVRTexLibDestroyTexture call.
-            var __ret = PVRTexLib.__Internal.PVRTexLibCopyTexture(texture);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibCopyTexture(texture);
         }
 
         /// <summary>
@@ -691,8 +655,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // The input handle is destroyed by this call. Use only the returned handle afterwards,
             // and never destroy the old one.
-            var __ret = PVRTexLib.__Internal.PVRTexLibMoveTexture(texture);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibMoveTexture(texture);
         }
 
         /// <summary>
@@ -712,8 +675,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // filePath is converted to UTF-8 by the marshaller. A zero handle signals failure to
             // load.
-            var __ret = PVRTexLib.__Internal.PVRTexLibCreateTextureFromFile(filePath);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibCreateTextureFromFile(filePath);
         }
 
         /// <summary>
@@ -722,8 +684,7 @@ namespace ABStudio.FileFormats.PVR
         public static global::System.IntPtr PVRTexLibCreateTextureFromData(global::System.IntPtr data)
         {
             // data points to a header followed by its data, held in caller memory for the call.
-            var __ret = PVRTexLib.__Internal.PVRTexLibCreateTextureFromData(data);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibCreateTextureFromData(data);
         }
 
         /// <summary>
@@ -733,8 +694,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // The pointer addresses native storage inside the texture. It becomes invalid after
             // the texture is destroyed, resized or transcoded.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureDataPtr(texture, MIPLevel, arrayMember, faceNumber, ZSlice);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureDataPtr(texture, MIPLevel, arrayMember, faceNumber, ZSlice);
         }
 
         /// <summary>
@@ -743,8 +703,7 @@ namespace ABStudio.FileFormats.PVR
         public static global::System.IntPtr PVRTexLibGetTextureDataConstPtr(global::System.IntPtr texture, uint MIPLevel, uint arrayMember, uint faceNumber, uint ZSlice)
         {
             // Same lifetime rule as the writable pointer. Do not write through it.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureDataConstPtr(texture, MIPLevel, arrayMember, faceNumber, ZSlice);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureDataConstPtr(texture, MIPLevel, arrayMember, faceNumber, ZSlice);
         }
 
         /// <summary>
@@ -754,8 +713,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // The returned header belongs to the texture. Do not pass it to
             // PVRTexLibDestroyTextureHeader.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureHeader(texture);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureHeader(texture);
         }
 
         /// <summary>
@@ -765,8 +723,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // The writable header is owned by the texture, so edits apply to it directly. Its
             // lifetime ends with the texture.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGetTextureHeaderW(texture);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGetTextureHeaderW(texture);
         }
 
         /// <summary>
@@ -785,8 +742,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Any existing file at filePath is overwritten. A false return means nothing useful
             // was written.
-            var __ret = PVRTexLib.__Internal.PVRTexLibSaveTextureToFile(texture, filePath);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibSaveTextureToFile(texture, filePath);
         }
 
         /// <summary>
@@ -795,8 +751,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static bool PVRTexLibSaveSurfaceToImageFile(global::System.IntPtr texture, string filePath, uint MIPLevel, uint arrayMember, uint face, uint ZSlice)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibSaveSurfaceToImageFile(texture, filePath, MIPLevel, arrayMember, face, ZSlice);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibSaveSurfaceToImageFile(texture, filePath, MIPLevel, arrayMember, face, ZSlice);
         }
 
         /// <summary>
@@ -805,8 +760,7 @@ namespace ABStudio.FileFormats.PVR
         /// </summary>
         public static bool PVRTexLibSaveTextureToLegacyPVRFile(global::System.IntPtr texture, string filePath, PVRTexLibLegacyApi api)
         {
-            var __ret = PVRTexLib.__Internal.PVRTexLibSaveTextureToLegacyPVRFile(texture, filePath, api);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibSaveTextureToLegacyPVRFile(texture, filePath, api);
         }
 
         /// <summary>
@@ -818,8 +772,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // When this is true, PVRTexLibSaveTextureToFile cannot produce a PVR file. Check it
             // before saving.
-            var __ret = PVRTexLib.__Internal.PVRTexLibIsTextureMultiPart(texture);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibIsTextureMultiPart(texture);
         }
 
         /// <summary>
@@ -828,8 +781,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibResizeTexture(global::System.IntPtr texture, uint newWidth, uint newHeight, uint newDepth, PVRTexLibResizeMode resizeMode)
         {
             // False means the resize did not happen. The handle stays valid either way.
-            var __ret = PVRTexLib.__Internal.PVRTexLibResizeTexture(texture, newWidth, newHeight, newDepth, resizeMode);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibResizeTexture(texture, newWidth, newHeight, newDepth, resizeMode);
         }
 
         /// <summary>
@@ -839,8 +791,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Offsets are signed, so the content can be placed partly outside the new canvas. For
             // example, -8 shifts it 8 pixels left.
-            var __ret = PVRTexLib.__Internal.PVRTexLibResizeTextureCanvas(texture, newWidth, newHeight, newDepth, xOffset, yOffset, zOffset);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibResizeTextureCanvas(texture, newWidth, newHeight, newDepth, xOffset, yOffset, zOffset);
         }
 
         /// <summary>
@@ -850,8 +801,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Each call rotates 90 degrees. forward selects the direction, so two forward calls
             // give 180 degrees.
-            var __ret = PVRTexLib.__Internal.PVRTexLibRotateTexture(texture, rotationAxis, forward);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibRotateTexture(texture, rotationAxis, forward);
         }
 
         /// <summary>
@@ -860,8 +810,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibFlipTexture(global::System.IntPtr texture, PVRTexLibAxis flipDirection)
         {
             // Flips in place. False means the texture is unchanged.
-            var __ret = PVRTexLib.__Internal.PVRTexLibFlipTexture(texture, flipDirection);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibFlipTexture(texture, flipDirection);
         }
 
         /// <summary>
@@ -870,8 +819,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibBorderTexture(global::System.IntPtr texture, uint borderX, uint borderY, uint borderZ)
         {
             // Border sizes are per axis. Pass 0 for any axis that should be left alone.
-            var __ret = PVRTexLib.__Internal.PVRTexLibBorderTexture(texture, borderX, borderY, borderZ);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibBorderTexture(texture, borderX, borderY, borderZ);
         }
 
         /// <summary>
@@ -880,8 +828,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibPreMultiplyAlpha(global::System.IntPtr texture)
         {
             // Alters pixel data. Applying it twice premultiplies twice.
-            var __ret = PVRTexLib.__Internal.PVRTexLibPreMultiplyAlpha(texture);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibPreMultiplyAlpha(texture);
         }
 
         /// <summary>
@@ -890,8 +837,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibBleed(global::System.IntPtr texture)
         {
             // Edits colour in transparent regions in place.
-            var __ret = PVRTexLib.__Internal.PVRTexLibBleed(texture);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibBleed(texture);
         }
 
         /// <summary>
@@ -900,8 +846,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibGenerateNormalMap(global::System.IntPtr texture, float fScale, string channelOrder)
         {
             // channelOrder is sent as UTF-8. fScale scales the derived normals.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGenerateNormalMap(texture, fScale, channelOrder);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGenerateNormalMap(texture, fScale, channelOrder);
         }
 
         /// <summary>
@@ -911,8 +856,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // 0 means generate every level down to the smallest. For example, 256x256 yields 9
             // levels: 256 down to 1.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGenerateMIPMaps(texture, filterMode, mipMapsToDo);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGenerateMIPMaps(texture, filterMode, mipMapsToDo);
         }
 
         /// <summary>
@@ -922,8 +866,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Overwrites mip contents with level-identifying colours, so the original mip data is
             // lost.
-            var __ret = PVRTexLib.__Internal.PVRTexLibColourMIPMaps(texture);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibColourMIPMaps(texture);
         }
 
         /// <summary>
@@ -935,9 +878,7 @@ namespace ABStudio.FileFormats.PVR
             // rejected here instead.
             if (transcoderOptions == null)
                 throw new global::System.ArgumentNullException("transcoderOptions", "Cannot be null because it is a C++ reference (&).");
-            var __ret = PVRTexLib.__Internal.PVRTexLibTranscodeTexture(texture, transcoderOptions.__Instance);
-            return __ret;
-
+            return PVRTexLib.__Internal.PVRTexLibTranscodeTexture(texture, transcoderOptions.__Instance);
         }
 
         /// <summary>
@@ -950,8 +891,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // The default of 1 thread keeps decompression single-threaded. Supercompressed input
             // returns false and must be transcoded.
-            var __ret = PVRTexLib.__Internal.PVRTexLibDecompress(texture, maxThreads);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibDecompress(texture, maxThreads);
         }
 
         /// <summary>
@@ -960,8 +900,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibEquiRectToCubeMap(global::System.IntPtr texture, PVRTexLibResizeMode filter)
         {
             // Replaces the texture with a cube map. False means it was left as it was.
-            var __ret = PVRTexLib.__Internal.PVRTexLibEquiRectToCubeMap(texture, filter);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibEquiRectToCubeMap(texture, filter);
         }
 
         /// <summary>
@@ -970,8 +909,7 @@ namespace ABStudio.FileFormats.PVR
         public static bool PVRTexLibGenerateDiffuseIrradianceCubeMap(global::System.IntPtr texture, uint sampleCount = 1024, uint mapSize = 32)
         {
             // Defaults are 1024 samples and a 32-pixel face. More samples cost time linearly.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGenerateDiffuseIrradianceCubeMap(texture, sampleCount, mapSize);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGenerateDiffuseIrradianceCubeMap(texture, sampleCount, mapSize);
         }
 
         /// <summary>
@@ -981,8 +919,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // The defaults are 1024 samples, a 256-pixel face, and 1 discarded mip level.
             // zeroRoughnessIsExternal is forwarded unchanged.
-            var __ret = PVRTexLib.__Internal.PVRTexLibGeneratePreFilteredSpecularCubeMap(texture, sampleCount, mapSize, numMipLevelsToDiscard, zeroRoughnessIsExternal);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibGeneratePreFilteredSpecularCubeMap(texture, sampleCount, mapSize, numMipLevelsToDiscard, zeroRoughnessIsExternal);
         }
 
         /// <summary>
@@ -995,8 +932,7 @@ namespace ABStudio.FileFormats.PVR
             // Both textures must share dimensions or the result is false. metrics receives the
             // output and becomes a null pointer when null.
             var __arg6 = metrics == null ? global::System.IntPtr.Zero : metrics.__Instance;
-            var __ret = PVRTexLib.__Internal.PVRTexLibMaxDifference(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibMaxDifference(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
         }
 
         /// <summary>
@@ -1008,8 +944,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Same dimension and output rules as the maximum-difference call.
             var __arg6 = metrics == null ? global::System.IntPtr.Zero : metrics.__Instance;
-            var __ret = PVRTexLib.__Internal.PVRTexLibMeanError(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibMeanError(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
         }
 
         /// <summary>
@@ -1021,8 +956,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Same dimension and output rules as the other metric calls.
             var __arg6 = metrics == null ? global::System.IntPtr.Zero : metrics.__Instance;
-            var __ret = PVRTexLib.__Internal.PVRTexLibMeanSquaredError(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibMeanSquaredError(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
         }
 
         /// <summary>
@@ -1034,8 +968,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Same dimension and output rules as the other metric calls.
             var __arg6 = metrics == null ? global::System.IntPtr.Zero : metrics.__Instance;
-            var __ret = PVRTexLib.__Internal.PVRTexLibRootMeanSquaredError(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibRootMeanSquaredError(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
         }
 
         /// <summary>
@@ -1047,8 +980,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Same dimension and output rules as the other metric calls.
             var __arg6 = metrics == null ? global::System.IntPtr.Zero : metrics.__Instance;
-            var __ret = PVRTexLib.__Internal.PVRTexLibStandardDeviation(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibStandardDeviation(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
         }
 
         /// <summary>
@@ -1060,8 +992,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // Same dimension and output rules as the other metric calls.
             var __arg6 = metrics == null ? global::System.IntPtr.Zero : metrics.__Instance;
-            var __ret = PVRTexLib.__Internal.PVRTexLibPeakSignalToNoiseRatio(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibPeakSignalToNoiseRatio(textureLHS, textureRHS, MIPLevel, arrayMember, face, zSlice, __arg6);
         }
 
         /// <summary>
@@ -1074,8 +1005,7 @@ namespace ABStudio.FileFormats.PVR
         {
             // textureResult is an out slot for the handle of the diff texture. It must point to
             // writable IntPtr storage.
-            var __ret = PVRTexLib.__Internal.PVRTexLibColourDiff(textureLHS, textureRHS, textureResult, multiplier, mode);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibColourDiff(textureLHS, textureRHS, textureResult, multiplier, mode);
         }
 
         /// <summary>
@@ -1088,8 +1018,7 @@ namespace ABStudio.FileFormats.PVR
         public static unsafe bool PVRTexLibToleranceDiff(IntPtr textureLHS, IntPtr textureRHS, IntPtr* textureResult, float tolerance)
         {
             // Writes a new handle through textureResult. The slot must be valid.
-            var __ret = PVRTexLib.__Internal.PVRTexLibToleranceDiff(textureLHS, textureRHS, textureResult, tolerance);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibToleranceDiff(textureLHS, textureRHS, textureResult, tolerance);
         }
 
         /// <summary>
@@ -1100,8 +1029,7 @@ namespace ABStudio.FileFormats.PVR
         public static unsafe bool PVRTexLibBlendDiff(IntPtr textureLHS, IntPtr textureRHS, IntPtr* textureResult, float blendFactor)
         {
             // Writes a new handle through textureResult. The slot must be valid.
-            var __ret = PVRTexLib.__Internal.PVRTexLibBlendDiff(textureLHS, textureRHS, textureResult, blendFactor);
-            return __ret;
+            return PVRTexLib.__Internal.PVRTexLibBlendDiff(textureLHS, textureRHS, textureResult, blendFactor);
         }
 
         /// <summary>
