@@ -37,7 +37,7 @@ namespace ABStudio.FileFormats.PVR
             [SuppressUnmanagedCodeSecurity]
             [DllImport("PVRTexLib.dll", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="??0PVRHeader_CreateParams@@QEAA@AEBU0@@Z")]
-            internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
+            internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr source);
         }
 
         /// <summary>
@@ -137,12 +137,12 @@ namespace ABStudio.FileFormats.PVR
         /// <summary>
         /// This is a byte-for-byte copy into a separate block. The source must not be disposed yet.
         /// </summary>
-        public PVRHeaderCreateParams(PVRHeaderCreateParams _0)
+        public PVRHeaderCreateParams(PVRHeaderCreateParams source)
         {
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             __RecordNativeToManagedMapping(__Instance, this);
-            *(__Internal*)__Instance.ToPointer() = *(__Internal*)_0.__Instance.ToPointer();
+            *(__Internal*)__Instance.ToPointer() = *(__Internal*)source.__Instance.ToPointer();
         }
 
         public void Dispose()

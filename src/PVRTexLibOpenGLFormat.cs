@@ -22,7 +22,7 @@ namespace ABStudio.FileFormats.PVR
             [SuppressUnmanagedCodeSecurity]
             [DllImport("PVRTexLib.dll", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="??0PVRTexLib_OpenGLFormat@@QEAA@AEBU0@@Z")]
-            internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
+            internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr source);
         }
 
         /// <summary>
@@ -123,12 +123,12 @@ namespace ABStudio.FileFormats.PVR
         /// The new object gets a separate 12-byte block copied from the source. The source must not
         /// be disposed yet.
         /// </summary>
-        public PVRTexLibOpenGLFormat(PVRTexLibOpenGLFormat _0)
+        public PVRTexLibOpenGLFormat(PVRTexLibOpenGLFormat source)
         {
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             __RecordNativeToManagedMapping(__Instance, this);
-            *(__Internal*)__Instance.ToPointer() = *(__Internal*)_0.__Instance.ToPointer();
+            *(__Internal*)__Instance.ToPointer() = *(__Internal*)source.__Instance.ToPointer();
         }
 
         public void Dispose()

@@ -23,7 +23,7 @@ namespace ABStudio.FileFormats.PVR
             [SuppressUnmanagedCodeSecurity]
             [DllImport("PVRTexLib.dll", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="??0PVRTexLib_Orientation@@QEAA@AEBU0@@Z")]
-            internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
+            internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr source);
         }
 
         /// <summary>
@@ -124,12 +124,12 @@ namespace ABStudio.FileFormats.PVR
         /// This copies the source's bytes into a new owned block. Both objects can then be disposed
         /// independently.
         /// </summary>
-        public PVRTexLib_Orientation(PVRTexLib_Orientation _0)
+        public PVRTexLib_Orientation(PVRTexLib_Orientation source)
         {
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             __RecordNativeToManagedMapping(__Instance, this);
-            *(__Internal*)__Instance.ToPointer() = *(__Internal*)_0.__Instance.ToPointer();
+            *(__Internal*)__Instance.ToPointer() = *(__Internal*)source.__Instance.ToPointer();
         }
 
         public void Dispose()

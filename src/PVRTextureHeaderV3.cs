@@ -41,7 +41,7 @@ namespace ABStudio.FileFormats.PVR
             [SuppressUnmanagedCodeSecurity]
             [DllImport("PVRTexLib.dll", CallingConvention = global::System.Runtime.InteropServices.CallingConvention.Cdecl,
                 EntryPoint="??0PVRTextureHeaderV3@@QEAA@AEBU0@@Z")]
-            internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr _0);
+            internal static extern global::System.IntPtr cctor(global::System.IntPtr __instance, global::System.IntPtr source);
         }
 
         /// <summary>
@@ -138,12 +138,12 @@ namespace ABStudio.FileFormats.PVR
         /// The copy gets its own block, so disposing either object leaves the other valid. The
         /// source must still be live when this runs.
         /// </summary>
-        public PVRTextureHeaderV3(PVRTextureHeaderV3 _0)
+        public PVRTextureHeaderV3(PVRTextureHeaderV3 source)
         {
             __Instance = Marshal.AllocHGlobal(sizeof(__Internal));
             __ownsNativeInstance = true;
             __RecordNativeToManagedMapping(__Instance, this);
-            *(__Internal*)__Instance.ToPointer() = *(__Internal*)_0.__Instance.ToPointer();
+            *(__Internal*)__Instance.ToPointer() = *(__Internal*)source.__Instance.ToPointer();
         }
 
         public void Dispose()
